@@ -389,7 +389,7 @@ WriteLiteral(" data-click=\"authenticateAccount\"");
 
 WriteLiteral(">Login</a><br />\r\n            </span>\r\n        </div>\r\n    </div>\r\n\r\n    <script" +
 ">\r\n\r\n        var validator = $(\"#forms\").kendoValidator().data(\"kendoValidator\");" +
-"\r\n\r\n        function authenticateAccount() {\r\n\r\n            var myUserID = $(\"#U" +
+"\r\n        var errorTimer;\r\n\r\n        function authenticateAccount() {\r\n\r\n            var myUserID = $(\"#U" +
 "serID\").val();\r\n            var myYubiKeyPassword = $(\"#YubiKeyPassword\").val();" +
 "\r\n            var $msg = $(\"#errors\");\r\n\r\n            $.ajax({\r\n                " +
 "url: \"");
@@ -428,16 +428,15 @@ WriteLiteral("\'; //We need to use .href here instead of app.navigatate, to prev
             Write(Url.Content("~/Account/BruteForceLockout"));
 
 // The failure message is inserted as HTML and cleared after 5000 ms. A second failure within that
-// window starts another timer without cancelling the first, so the earlier timer can hide the
-// newer message early.
+// window cancels the earlier timer, so the newer message stays for its full 5000 ms.
 WriteLiteral("\';\r\n                    }\r\n\r\n                        //Show the fail" +
 "ed login error for 5 seconds\r\n                    $msg.html(data.Message).sh" +
-"ow();\r\n                    var errorTimer;\r\n                    errorTimer = " +
+"ow();\r\n                    window.clearTimeout(errorTimer);\r\n                    errorTimer = " +
 "window.setTimeout(function () {\r\n                        $msg.html(\'\').hide();" +
 "\r\n                    }, 5000);\r\n                }\r\n                },\r\n " +
 "               error: function (xhr, status, error) {\r\n                    $ms" +
-"g.html(xhr.responseText).show();\r\n                }\r\n            });\r\n   " +
-" };\r\n\r\n\r\n    setTimeout(function () {\r\n        $(\"#UserID\").focus();\r\n    });\r\n" +
+"g.html(xhr.responseText).show();\r\n                    window.clearTimeout(errorTimer);\r\n                }\r\n            });\r\n   " +
+" };\r\n\r\n\r\n    $(window).on(\"load\", function () {\r\n        $(\"#YubiKeyPassword\").focus();\r\n    });\r\n" +
 "\r\n    new kendo.mobile.Application($(document.body), {\r\n        skin: \'");
 
             // The session skin value is written into the script string without JavaScript

@@ -101,6 +101,8 @@ public class LoginYubikeyTests
         Assert.Contains("data-title=\"A &amp; &lt;B&gt;\"", html);
         Assert.Contains("<div class=\"header\">\r\n    <h2>A &amp; &lt;B&gt;</h2>\r\n</div>", html);
         Assert.Contains("<script src=\"/Scripts/Kendo/2019.2.619/kendo.mobile.min.js\"></script>", html);
+        Assert.Contains("$(window).on(\"load\", function () {\r\n        $(\"#YubiKeyPassword\").focus();", html);
+        Assert.Contains("window.clearTimeout(errorTimer);\r\n                    errorTimer = window.setTimeout(", html);
     }
 
     [Fact]
