@@ -29,8 +29,7 @@ namespace My
         internal static MyComputer Computer {
             [global::System.Diagnostics.DebuggerHiddenAttribute()]
             get {
-                MyComputer computer = m_ComputerObjectProvider.GetInstance;
-                return computer;
+                return m_ComputerObjectProvider.GetInstance;
             }
         }
         
@@ -38,8 +37,7 @@ namespace My
         internal static Microsoft.VisualBasic.ApplicationServices.WebUser User {
             [global::System.Diagnostics.DebuggerHiddenAttribute()]
             get {
-                Microsoft.VisualBasic.ApplicationServices.WebUser user = m_UserObjectProvider.GetInstance;
-                return user;
+                return m_UserObjectProvider.GetInstance;
             }
         }
         
@@ -48,16 +46,14 @@ namespace My
             [global::System.Diagnostics.DebuggerHiddenAttribute()]
             get {
                 global::System.Web.HttpContext context = global::System.Web.HttpContext.Current;
-                global::System.Web.HttpRequest request;
                 // Outside a request there is no current HttpContext, so this returns null instead
                 // of throwing; callers must handle null.
                 if ((context != null)) {
-                    request = context.Request;
+                    return context.Request;
                 }
                 else {
-                    request = null;
+                    return null;
                 }
-                return request;
             }
         }
         
@@ -66,15 +62,13 @@ namespace My
             [global::System.Diagnostics.DebuggerHiddenAttribute()]
             get {
                 global::System.Web.HttpContext context = global::System.Web.HttpContext.Current;
-                global::System.Web.HttpResponse response;
                 // Same rule as Request: null when no HTTP context is current.
                 if ((context != null)) {
-                    response = context.Response;
+                    return context.Response;
                 }
                 else {
-                    response = null;
+                    return null;
                 }
-                return response;
             }
         }
         
@@ -82,8 +76,7 @@ namespace My
         internal static global::Microsoft.VisualBasic.Logging.AspLog Log {
             [global::System.Diagnostics.DebuggerHiddenAttribute()]
             get {
-                global::Microsoft.VisualBasic.Logging.AspLog log = m_LogObjectProvider.GetInstance;
-                return log;
+                return m_LogObjectProvider.GetInstance;
             }
         }
         
@@ -98,7 +91,6 @@ namespace My
                 [global::System.Diagnostics.DebuggerHiddenAttribute()]
                 get
                 {
-                    T instance;
                     // The value is held per context, so each request or thread creates its own
                     // instance on first access and reuses it afterward.
                     T Value = this.m_Context.Value;
@@ -108,8 +100,7 @@ namespace My
                         Value = new T();
                         this.m_Context.Value = Value;
                     }
-                    instance = Value;
-                    return instance;
+                    return Value;
                 }
             }
             
