@@ -472,8 +472,7 @@ namespace __ASP
         /// </summary>
         public static object Create_ASP__Page_Views_Account_LoginYubikey_vbhtml()
         {
-            object result = new ASP._Page_Views_Account_LoginYubikey_vbhtml();
-            return result;
+            return new ASP._Page_Views_Account_LoginYubikey_vbhtml();
         }
     }
 }
